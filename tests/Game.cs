@@ -1,32 +1,76 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Boots the game afresh with its own save folder, as the player would start it.</summary>
+/// <summary>Drives the game as a player would: boots, clicks, presses Escape and reads the screen.</summary>
 static class Game {
-    public static GameDataManager Boot() {
-        string folder = Path.Combine(Path.GetTempPath(), "quiz-tests", Guid.NewGuid().ToString());
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
-        Player.Boot();
-        return UnityEngine.Object.FindObjectOfType<GameDataManager>();
+    public static GameDataManager Data {
+        get { return UnityEngine.Object.FindObjectOfType<GameDataManager>(); }
     }
 
-    /// <summary>Restarts the game on the same save folder.</summary>
+    /// <summary>A fresh boot with its own save folder.</summary>
+    public static GameDataManager Boot() {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "quiz-tests", Guid.NewGuid().ToString()));
+        Player.Boot();
+        return Data;
+    }
+
+    /// <summary>Starts the game again on the same save folder.</summary>
     public static GameDataManager Restart() {
         Player.Boot();
-        return UnityEngine.Object.FindObjectOfType<GameDataManager>();
+        return Data;
     }
 
     public static void Click(string name, int n = 1) {
-        Assert.True(Player.Click(name, n), "no shown " + name + " " + n + " on\n" + Player.Screen());
+        Assert.True(Player.Click(name, n), "no shown " + name + " " + n + " in\n" + Player.Screen());
         Player.Settle();
     }
 
     public static void Escape() {
         Player.Escape();
         Player.Settle();
+    }
+
+    public static string Screen {
+        get { return Player.Screen(); }
+    }
+
+    /// <summary>Opens a level's list from the main menu, e.g. "general".</summary>
+    public static void OpenCategory(string parentId) {
+        Click("Start");
+        Click(char.ToUpper(parentId[0]) + parentId.Substring(1));
+    }
+
+    /// <summary>
+    /// Starts a round of a level such as "general-1" after a fresh boot; with first given, every other
+    /// question of the level counts as answered before, so that one comes first.
+    /// </summary>
+    public static GameDataManager PlayLevel(string level, string first = null, int points = 0) {
+        GameDataManager data = Boot();
+        data.categoryPoints[level.Split('-')[0]] = points;
+        if (first != null) {
+            data.categoryQuestionsAsked[level] = data.questions.Where(q => q.category == level && q.uuid != first).Select(q => q.uuid).ToList();
+        }
+        OpenCategory(level.Split('-')[0]);
+        Click("LevelButton", int.Parse(level.Split('-')[1]));
+        return data;
+    }
+
+    /// <summary>Clicks the shown tile of each letter in turn.</summary>
+    public static void Spell(string letters) {
+        foreach (char letter in letters) {
+            Match tile = Regex.Match(Screen, @"\[Tile (\d+)\] " + letter + "\r?$", RegexOptions.Multiline);
+            Assert.True(tile.Success, "no tile " + letter + " in\n" + Screen);
+            Click("Tile", int.Parse(tile.Groups[1].Value));
+        }
+    }
+
+    public static int Count(string line) {
+        return Screen.Split('\n').Count(l => l.StartsWith(line));
     }
 }
