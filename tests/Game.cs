@@ -47,18 +47,31 @@ static class Game {
     }
 
     /// <summary>
-    /// Starts a round of a level such as "general-1" after a fresh boot; with first given, every other
-    /// question of the level counts as answered before, so that one comes first.
+    /// From the main menu, starts a round of a level such as "general-1"; with first given, every
+    /// other question of the level counts as answered before, so that one comes first.
     /// </summary>
-    public static GameDataManager PlayLevel(string level, string first = null, int points = 0) {
-        GameDataManager data = Boot();
-        data.categoryPoints[level.Split('-')[0]] = points;
+    public static void StartLevel(string level, string first = null) {
         if (first != null) {
-            data.categoryQuestionsAsked[level] = data.questions.Where(q => q.category == level && q.uuid != first).Select(q => q.uuid).ToList();
+            Data.categoryQuestionsAsked[level] = Data.questions.Where(q => q.category == level && q.uuid != first).Select(q => q.uuid).ToList();
         }
         OpenCategory(level.Split('-')[0]);
         Click("LevelButton", int.Parse(level.Split('-')[1]));
-        return data;
+    }
+
+    /// <summary>Answers the shown question right or wrong, whatever its kind.</summary>
+    public static void Answer(bool right) {
+        Question q = Data.questions.First(x => Screen.Contains("QuestionText: " + x.properties["question"]));
+        object correct = q.answer.properties["correctAnswer"];
+        if (q.answerType == "tf") {
+            Click((bool)correct == right ? "TrueButton" : "FalseButton");
+        }
+        else if (q.answerType == "text_abcd") {
+            Click("AnswerButton", ((int)correct + (right ? 0 : 1)) % 4 + 1);
+        }
+        else {
+            string word = ((string)correct).ToUpper().Replace(" ", "").Replace("\n", "");
+            Spell(right ? word : new string(word.Reverse().ToArray()));
+        }
     }
 
     /// <summary>Clicks the shown tile of each letter in turn.</summary>
