@@ -338,8 +338,9 @@ public class AnswerKeyboardController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Matches the remaining answer letters, one occurrence at a time, against tiles that can still
-	/// be tapped. Any tile whose letter is used up is a decoy and becomes a candidate for removal.
+	/// Matches the remaining answer letters, one occurrence at a time, against the filled slots and
+	/// then the tiles that can still be tapped. Any letter that is used up is a decoy and becomes a
+	/// candidate for removal.
 	/// </summary>
 	private List<Pair<GameObject, string>> GetButtonsToRemove() {
 		string answerString = (string)question.answer.properties["correctAnswer"];
@@ -352,7 +353,7 @@ public class AnswerKeyboardController : MonoBehaviour {
 		foreach (GameObject answerButtonGameObject in answerButtonGameObjects) {
 			KeyboardAnswerButton answerButton = answerButtonGameObject.GetComponent<KeyboardAnswerButton>();
 			
-			if (!answerButton.IsFillable()) {
+			if (!IsAnswerButtonEmpty(answerButton)) {
 				if (temp.Contains(answerButton.buttonText.text)) {
 					Regex rgx = new Regex(Regex.Escape (answerButton.buttonText.text));
 					// Removes just the first matching occurrence, so repeated letters are counted

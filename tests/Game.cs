@@ -74,6 +74,19 @@ static class Game {
         }
     }
 
+    /// <summary>Answers every question of the round right, up to its score panel.</summary>
+    public static void PlayRound() {
+        while (!Screen.Contains("[PlayAgain 1]")) {
+            Answer(true);
+            Click("Next");
+        }
+    }
+
+    /// <summary>A shown tile whose letter is not in the word.</summary>
+    public static char Decoy(string word) {
+        return Regex.Matches(Screen, @"\[Tile \d+\] (\w)").Cast<Match>().Select(m => m.Groups[1].Value[0]).First(c => !word.Contains(c));
+    }
+
     /// <summary>Clicks the shown tile of each letter in turn.</summary>
     public static void Spell(string letters) {
         foreach (char letter in letters) {
