@@ -174,7 +174,6 @@ public class GameplayMixedRoundController : GameplayController {
         Category c = CheckNextCategoryUnlocked();
         gdm.categoryPoints[currentMixedPointsCategory.id] = pointsToUpdate;
         gdm.categoryQuestionsAsked[currentCategory.id] = categoryQuestionsAskedUUIDs;
-        gdm.SaveUserData();
         // If nothing unlocked now, the panel shows the next category still to unlock, or null when
         // all are open.
         if(c == null) {
@@ -185,6 +184,8 @@ public class GameplayMixedRoundController : GameplayController {
         mrspc.Setup(currentRoundPoints, allRoundPoints, currentMixedPointsCategory, c);
         // Called every round; the popup itself decides from its counter whether to appear.
         RatePopupController.Show();
+        // Saved after Show, so the counter it changed is kept too.
+        gdm.SaveUserData();
     }
 
     /// <summary>

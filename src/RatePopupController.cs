@@ -60,6 +60,7 @@ public class RatePopupController : MonoBehaviour {
         GameDataManager gdm = FindObjectOfType<GameDataManager>();
         // -1 stops all later prompts, as Show only displays at exactly zero.
         gdm.showRatePopupCounter = -1;
+        gdm.SaveUserData();
     }
 
     public void OnClickRateYes() {
@@ -69,6 +70,7 @@ public class RatePopupController : MonoBehaviour {
         GetComponent<Animator>().Play("shrink");
         GameDataManager gdm = FindObjectOfType<GameDataManager>();
         gdm.showRatePopupCounter = -1;
+        gdm.SaveUserData();
     }
 
     public void OnClickRateLater() {
@@ -83,6 +85,7 @@ public class RatePopupController : MonoBehaviour {
         GetComponent<Animator>().Play("shrink");
         GameDataManager gdm = FindObjectOfType<GameDataManager>();
         gdm.showRatePopupCounter = -1;
+        gdm.SaveUserData();
     }
 
     public void OnClickClose() {
