@@ -76,8 +76,9 @@ public static class Player {
         Settle();
     }
 
-    public static void Settle() {
-        for (float t = 0; t < SettleSeconds && !quit; t += FrameSeconds) {
+    /// <summary>Runs frames for the given game time, 4 s unless told otherwise.</summary>
+    public static void Settle(float seconds = SettleSeconds) {
+        for (float t = 0; t < seconds && !quit; t += FrameSeconds) {
             StandIn.RunFrame(FrameSeconds);
         }
     }

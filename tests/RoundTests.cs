@@ -6,27 +6,21 @@ using Xunit;
 
 public class RoundTests {
 
-    static void Frames(float seconds) {
-        for (float t = 0; t < seconds; t += 0.02f) {
-            StandIn.RunFrame(0.02f);
-        }
-    }
-
     [Fact]
     public void LevelLoadsTheGameWhichShowsTheFirstQuestionASecondLaterAndOnlyThenTakesEscape() {
         Game.Boot();
         Game.OpenCategory("general");
         Player.reports.Clear();
         Player.Click("LevelButton");
-        Frames(0.8f);
+        Player.Settle(0.8f);
         Assert.Contains("scene loaded GameScene", Player.reports);
         Assert.Contains("CategoryNameText: General Science", Game.Screen);
         Assert.DoesNotContain("QuestionText", Game.Screen);
         Player.Escape();
-        Frames(0.1f);
+        Player.Settle(0.1f);
         Assert.DoesNotContain("scene loaded MenuScene", Player.reports);
 
-        Frames(1);
+        Player.Settle(1);
         Assert.Contains("QuestionText", Game.Screen);
         Game.Escape();
         Assert.Contains("scene loaded MenuScene", Player.reports);
