@@ -479,11 +479,15 @@ public class AnswerKeyboardController : MonoBehaviour {
 				availableButton.HideButton();
 			} else {
 				// When no free tile has the needed letter, it is taken from a slot where that
-				// letter sits in the wrong place. That slot is emptied and its tile moves here.
+				// letter sits in the wrong place. That slot is emptied and its tile moves here, and
+				// the tile wrongly placed in this slot goes back to the pool.
 				KeyboardAnswerButton wrongAnswerButton = GetWrongAnswerButtonForChar(answerLetter, answerString);
 				if (wrongAnswerButton != null) {
 					KeyboardAvailableButton oldAvailableButton = wrongAnswerButton.GetAvailableButton();
 					wrongAnswerButton.ResetButton();
+					if (answerButton.GetAvailableButton() != null) {
+						answerButton.GetAvailableButton().ResetButton(0);
+					}
 					answerButton.SetCorrectAvailableButton(oldAvailableButton);
 				}
 			}

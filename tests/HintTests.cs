@@ -53,6 +53,21 @@ public class HintTests {
     }
 
     [Fact]
+    public void FillInTakingItsLetterFromAnotherSlotGivesBackTheTileItReplaces() {
+        Game.Boot();
+        Game.StartLevel("general-1", "general-1-3");
+        for (int i = 0; i < 4; i++) {
+            Game.Click("Hint");
+            Game.Click("HintRemoveUseless");
+        }
+        Game.Spell("TA");
+        Game.Click("Hint");
+        Game.Click("HintFillIn");
+        Game.Spell(Game.Screen.Contains("[Slot 1] A") ? "TOM" : "AOM");
+        Assert.Contains("ResultText: Correct!", Game.Screen);
+    }
+
+    [Fact]
     public void PopupsCloseOpenTheGamesShopAndGiveUpCountsWrong() {
         Game.Boot();
         Game.StartLevel("general-1", "general-1-3");
