@@ -59,7 +59,7 @@ public class AnswerKeyboardController : MonoBehaviour {
 			if (lineString.Length > 12) {
 				buttonSize = 40;
 				buttonFontSize = 30;
-			} else if (lineString.Length > 9) {
+			} else if (lineString.Length > 9 && buttonSize > 50) {
 				buttonSize = 50;
 				buttonFontSize = 36;
 			}

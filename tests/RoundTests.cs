@@ -211,6 +211,10 @@ public class RoundTests {
         Player.Settle();
         Assert.Equal(21, Game.Count("[Tile "));
 
+        question.answer.properties["correctAnswer"] = "abcdefghijklm\nabcdefghij";
+        keyboard.Setup(question);
+        Assert.All(keyboard.answerButtonParent.GetComponentsInChildren<KeyboardAnswerButton>(), slot => Assert.Equal(30, slot.buttonText.fontSize));
+
         question.answer.properties["correctAnswer"] = "ab c\nde";
         keyboard.Setup(question);
         Player.Settle();
