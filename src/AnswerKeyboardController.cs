@@ -111,7 +111,7 @@ public class AnswerKeyboardController : MonoBehaviour {
 
 	private void ClearAnswerButtons() {
 		while (allAnswerButtonGameObjects.Count > 0) {
-			answerButtonGameObjects[0].GetComponent<KeyboardAnswerButton>().ResetButton();
+			allAnswerButtonGameObjects[0].GetComponent<KeyboardAnswerButton>().ResetButton();
 			answerButtonObjectPool.ReturnObject(allAnswerButtonGameObjects[0]);
 			allAnswerButtonGameObjects.RemoveAt(0);
 		}
