@@ -179,8 +179,12 @@ public class GameDataManager : MonoBehaviour {
             binaryFormatter.Binder = new UserDataBinder();
             // The binder must be assigned before Deserialize. A root object that passes the binder
             // but is not UserData fails this cast.
-            UserData userData = (UserData)binaryFormatter.Deserialize(file);
-            file.Close();
+            UserData userData;
+            try {
+                userData = (UserData)binaryFormatter.Deserialize(file);
+            } finally {
+                file.Close();
+            }
 
 
             //Add it to the data holder
