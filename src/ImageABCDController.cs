@@ -18,8 +18,8 @@ public class ImageABCDController : ABCDController {
 	}
 
     /// <summary>
-    /// Destroys the last question's texture first, since each image is loaded into a new texture
-    /// that would otherwise stay in memory.
+    /// Destroys the last question's texture and sprite first, since each image is loaded into new
+    /// ones that would otherwise stay in memory.
     /// </summary>
     public void ShowQuestion(Question question) {
         if (QuestionImage.sprite != null) {
@@ -27,6 +27,7 @@ public class ImageABCDController : ABCDController {
             if (oldTexture != null) {
                 Destroy(oldTexture);
             }
+            Destroy(QuestionImage.sprite);
         }
         QuestionText.text = (string)question.properties["question"];
         // Expects properties "question" and "image" as strings.

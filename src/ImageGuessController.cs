@@ -28,7 +28,7 @@ public class ImageGuessController : GuessController {
 	}
 
     /// <summary>
-    /// Frees the old question texture before loading the next so repeated loads do not pile up.
+    /// Frees the old question texture and sprite before loading the next so repeated loads do not pile up.
     /// </summary>
     public void ShowQuestion(Question question) {
         if (QuestionImage.sprite != null) {
@@ -36,6 +36,7 @@ public class ImageGuessController : GuessController {
             if (oldTexture != null) {
                 Destroy(oldTexture);
             }
+            Destroy(QuestionImage.sprite);
         }
         QuestionText.text = (string)question.properties["question"];
         Texture2D texture = GameDataManager.LoadJPG((string)question.properties["image"]);

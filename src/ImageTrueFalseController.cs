@@ -27,13 +27,14 @@ public class ImageTrueFalseController : TrueFalseController {
 	}
 
     public void ShowQuestion(Question question) {
-        // Destroys the last question's texture, since each question loads a new one and it would
-        // otherwise stay in memory.
+        // Destroys the last question's texture and sprite, since each question loads new ones and
+        // they would otherwise stay in memory.
         if (QuestionImage.sprite != null) {
             Texture2D oldTexture = QuestionImage.sprite.texture;
             if (oldTexture != null) {
                 Destroy(oldTexture);
             }
+            Destroy(QuestionImage.sprite);
         }
         QuestionText.text = (string)question.properties["question"];
         Texture2D texture = GameDataManager.LoadJPG((string)question.properties["image"]);
