@@ -28,7 +28,8 @@ public class ImageGuessController : GuessController {
 	}
 
     /// <summary>
-    /// Frees the old question texture and sprite before loading the next so repeated loads do not pile up.
+    /// Frees the old question texture and sprite before loading the next so repeated loads do not
+    /// pile up.
     /// </summary>
     public void ShowQuestion(Question question) {
         if (QuestionImage.sprite != null) {
