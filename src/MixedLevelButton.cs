@@ -32,14 +32,14 @@ public class MixedLevelButton : MonoBehaviour {
 		// with 50 points gives 0 to go, so it is unlocked.
 		if (pointsUntilUnlock > 0) {
 			unlocked = false;
-			Color nOpacityWhile = Color.white;
-			ColorUtility.TryParseHtmlString("#FFB0A7", out nOpacityWhile);
+			Color lockedColor = Color.white;
+			ColorUtility.TryParseHtmlString("#FFB0A7", out lockedColor);
 
 			Image[] allImages = GetComponentsInChildren<Image>();
 			foreach (Image image in allImages) {
 				// Tints every child image except the main one to show the locked state.
 				if (!image.Equals(buttonImage)) {
-					image.color = nOpacityWhile;
+					image.color = lockedColor;
 				}
 			}
 
