@@ -220,10 +220,10 @@ public class AnswerKeyboardController : MonoBehaviour {
 	/// newlines. That stripped string lines up index by index with answerButtonGameObjects.
 	/// </summary>
 	private void CheckAnswer() {
-		string answerStringChar = string.Empty;
+		string enteredAnswer = string.Empty;
 		for (int i = 0; i < answerButtonGameObjects.Count; i++) {
 			KeyboardAnswerButton answerButton = answerButtonGameObjects[i].GetComponent<KeyboardAnswerButton>();
-			answerStringChar += answerButton.buttonText.text;
+			enteredAnswer += answerButton.buttonText.text;
 		}
 
 		string answerString = (string)question.answer.properties["correctAnswer"];
@@ -232,7 +232,7 @@ public class AnswerKeyboardController : MonoBehaviour {
 		answerString = answerString.Replace(" ", string.Empty);
 		answerString = answerString.Replace("\n", string.Empty);
 
-		if (answerStringChar.Equals(answerString)) {
+		if (enteredAnswer.Equals(answerString)) {
 			guessController.Correct();
 		} else {
 			guessController.Wrong();
