@@ -348,17 +348,17 @@ public class AnswerKeyboardController : MonoBehaviour {
 		answerString = answerString.Replace(" ", string.Empty);
 		answerString = answerString.Replace("\n", string.Empty);
 
-		string temp = answerString;
+		string unmatchedLetters = answerString;
 		List<Pair<GameObject, string>> buttonsToRemove = new List<Pair<GameObject, string>>();
 		foreach (GameObject answerButtonGameObject in answerButtonGameObjects) {
 			KeyboardAnswerButton answerButton = answerButtonGameObject.GetComponent<KeyboardAnswerButton>();
 			
 			if (!IsAnswerButtonEmpty(answerButton)) {
-				if (temp.Contains(answerButton.buttonText.text)) {
+				if (unmatchedLetters.Contains(answerButton.buttonText.text)) {
 					Regex rgx = new Regex(Regex.Escape (answerButton.buttonText.text));
 					// Removes just the first matching occurrence, so repeated letters are counted
 					// one each.
-					temp = rgx.Replace(temp, string.Empty, 1);
+					unmatchedLetters = rgx.Replace(unmatchedLetters, string.Empty, 1);
 				} else {
 					buttonsToRemove.Add(new Pair<GameObject, string>(answerButtonGameObject, "answer"));
 				}
@@ -368,9 +368,9 @@ public class AnswerKeyboardController : MonoBehaviour {
 		foreach (GameObject availableButtonGameObject in availableButtonGameObjects) {
 			if (availableButtonGameObject.GetComponent<Button>().interactable) {
 				KeyboardAvailableButton availableButton = availableButtonGameObject.GetComponent<KeyboardAvailableButton>();
-				if (temp.Contains(availableButton.buttonText.text)) {
+				if (unmatchedLetters.Contains(availableButton.buttonText.text)) {
 					Regex rgx = new Regex(Regex.Escape (availableButton.buttonText.text));
-					temp = rgx.Replace(temp, string.Empty, 1);
+					unmatchedLetters = rgx.Replace(unmatchedLetters, string.Empty, 1);
 				} else {
 					buttonsToRemove.Add(new Pair<GameObject, string>(availableButtonGameObject, "available"));
 				}
